@@ -92,7 +92,7 @@ public class AdvertisementInterstitial : MonoBehaviour
 		desc2.Android_AdAPI = InterstitialAdAPIs.AdMob;
 		desc2.Android_AdMob_UnitID = "YOUR_ADMOB_VIDEO_UNIT_ID";
 		
-		InterstitialAdDesc[] descs = new InterstitialAdDesc[]{ desc2 };                       
+		InterstitialAdDesc[] descs = new InterstitialAdDesc[]{ desc2, desc1 };                     
 		
 		ads = InterstitialAdManager.CreateAd(descs, CreatedCallback);
 	}
