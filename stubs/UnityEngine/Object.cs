@@ -186,20 +186,7 @@ namespace UnityEngine
 
 	public class Behaviour : Component
 	{
-		private bool isEnabled = true;
-
-		public bool enabled
-		{
-			get { return isEnabled; }
-			set
-			{
-				if (isEnabled == value)
-					return;
-				isEnabled = value;
-				if (this is MonoBehaviour && gameObject.live && gameObject.activeInHierarchy)
-					Host.Wake(this);
-			}
-		}
+		public bool enabled = true;
 	}
 
 	public class MonoBehaviour : Behaviour

@@ -35,11 +35,10 @@ namespace UnityEngine
 
 	public class SphereCollider : Collider
 	{
-		public Vector3 center;
 		public float radius = 0.5f;
 
 		internal override Vector3 Extents() { return new Vector3(radius, radius, radius); }
-		internal override Vector3 Center() { return center; }
+		internal override Vector3 Center() { return Vector3.zero; }
 	}
 
 	public class Rigidbody : Component
