@@ -60,7 +60,7 @@ public static class Levels
 		GameObject title = Make("Title", userInterface, 0f, 2f);
 		Slide(title, 0f, 6f);
 		title.AddComponent<Title>();
-		Text("TitleText", title, 0f, 0f, "iTrousers");
+		Text("TitleText", title, 0f, 0f, "Tap to step");
 		GameObject subTitleObject = Make("SubTitle", title, -3f, -0.8f);
 		Slide(subTitleObject, 0f, 6f);
 		SubTitle subTitle = subTitleObject.AddComponent<SubTitle>();
