@@ -213,13 +213,13 @@ namespace UnityEngine
 			}
 		}
 
-		internal static void Activate(GameObject go, bool active)
+		internal static void Activate(GameObject go)
 		{
 			foreach (Component c in go.components.ToArray())
 				Wake(c);
 			foreach (Transform child in go.transform.children.ToArray())
 				if (child.gameObject.activeSelf)
-					Activate(child.gameObject, active);
+					Activate(child.gameObject);
 		}
 
 		internal static Object Copy(Object original, Vector3? position, Quaternion rotation)

@@ -85,7 +85,7 @@ namespace UnityEngine
 			bool wasActive = activeInHierarchy;
 			activeSelf = value;
 			if (live && wasActive != activeInHierarchy)
-				Host.Activate(this, value);
+				Host.Activate(this);
 		}
 
 		public T AddComponent<T>() where T : Component
