@@ -8,8 +8,10 @@ using UnityEngine;
 
 public static class Program
 {
-	public static void Main()
+	public static void Main(string[] args)
 	{
+		if (args.Length == 2)
+			Screen.SetResolution(int.Parse(args[0]), int.Parse(args[1]), true);
 		Levels.Register();
 		Host.LoadLevel(0);
 		Host.Frame();
@@ -181,6 +183,17 @@ public static class Commands
 		Renderer renderer = t.GetComponent<Renderer>();
 		if (renderer != null && !renderer.enabled)
 			line += " hidden";
+		if (renderer != null && renderer.material.color.a < 1f)
+			line += " alpha " + renderer.material.color.a;
+		Vector3 rotation = t.localEulerAngles, scale = t.localScale;
+		if (rotation.x != 0f || rotation.y != 0f || rotation.z != 0f)
+			line += " rotation " + rotation;
+		if (scale.x != 1f || scale.y != 1f || scale.z != 1f)
+			line += " scale " + scale;
+		if (t.camera != null)
+			line += " size " + t.camera.orthographicSize;
+		if (t.hingeJoint != null)
+			line += " spring " + t.hingeJoint.spring.targetPosition + " force " + t.hingeJoint.spring.spring;
 		Console.WriteLine(line);
 		for (int i = 0; i < t.childCount; i++)
 			Describe(t.GetChild(i), indent + "  ");
