@@ -121,7 +121,8 @@ public class ActivateControlPanel : MonoBehaviour
 		ParticleSystem[] allParticles = FindObjectsOfType(typeof(ParticleSystem)) as ParticleSystem[];
 		for (int i = 0; i < allParticles.Length; i++)
 		{
-			allParticles[i].Pause();
+			if (allParticles[i].isPlaying)
+				allParticles[i].Pause();
 		}
 	}
 	
@@ -140,6 +141,7 @@ public class ActivateControlPanel : MonoBehaviour
 		
 		ParticleSystem[] allParticles = FindObjectsOfType(typeof(ParticleSystem)) as ParticleSystem[];
 		for (int i = 0; i < allParticles.Length; i++)
-			allParticles[i].Play();
+			if (allParticles[i].isPaused)
+				allParticles[i].Play();
 	}
 }

@@ -34,7 +34,7 @@ public class ControlPanel : MonoBehaviour
 	// Touch Input.
 	private List<Transform> handleTransforms;
 	/// <summary>
-	/// Kept parallel to handleTransforms: entry k holds the touch index that is dragging
+	/// Kept parallel to handleTransforms: entry k holds the fingerId of the touch that is dragging
 	/// handleTransforms[k].
 	/// </summary>
 	private List<int> touchNumbers;
@@ -103,8 +103,8 @@ public class ControlPanel : MonoBehaviour
 	// Mouse & Touch Input.
 	private void UpdateTouchInput()
 	{
-		// Touches are matched by their index in Input.touches, not by fingerId, so a finger can
-		// lose its handle if an earlier touch ends and the array shifts.
+		// Touches are matched by fingerId, as a touch's index in Input.touches shifts when an
+		// earlier touch ends.
 		for(int i=0; i<Input.touches.Length; i++)
 		{
 			if(Input.touches[i].phase == TouchPhase.Began)
@@ -122,7 +122,7 @@ public class ControlPanel : MonoBehaviour
 						// and also matches a button tag would trigger both.
 						hit.transform.renderer.material.color = activeColor;
 						handleTransforms.Add(hit.transform);
-						touchNumbers.Add(i);
+						touchNumbers.Add(Input.touches[i].fingerId);
 					}
 
 					// Handle preset input.
@@ -171,9 +171,9 @@ public class ControlPanel : MonoBehaviour
 			// Handle the input.
 			else if (Input.touches[i].phase == TouchPhase.Moved)
 			{
-				if(touchNumbers.Contains(i))
+				if(touchNumbers.Contains(Input.touches[i].fingerId))
 				{
-					int index = touchNumbers.IndexOf(i);
+					int index = touchNumbers.IndexOf(Input.touches[i].fingerId);
 					Vector3 handlePosition = handleTransforms[index].localPosition;
 					// Dragging up lowers z. The delta is rescaled by FixTouchDelta so speed does
 					// not depend on touch sampling rate; 0.012 converts pixels to local units, so
@@ -184,13 +184,11 @@ public class ControlPanel : MonoBehaviour
 				}
 			}
 			// Cleanup.
-			else if (Input.touches[i].phase == TouchPhase.Ended)
+			else if (Input.touches[i].phase == TouchPhase.Ended || Input.touches[i].phase == TouchPhase.Canceled)
 			{
-				// Canceled touches are not handled here, so a canceled drag keeps its handle
-				// highlighted and its entry in the lists.
-				if(touchNumbers.Contains(i))
+				if(touchNumbers.Contains(Input.touches[i].fingerId))
 				{
-					int index = touchNumbers.IndexOf(i);
+					int index = touchNumbers.IndexOf(Input.touches[i].fingerId);
 					handleTransforms[index].renderer.material.color = inActiveColor;
 					// Both lists are removed at the same index to keep them parallel.
 					handleTransforms.RemoveAt(index);

@@ -301,9 +301,9 @@ public class LeaderboardsAndAchievements : MonoBehaviour
 			Debug.LogError(errorMessage);
 		}
 		
-		// The first successful sign-in records the flag and pushes the current distance before the
-		// page opens, so the board includes this run.
-		if (succeeded && hasScoreDescInitializedEver == 0)
+		// A successful sign-in records the flag and pushes the current distance before the page
+		// opens, so the board includes this run.
+		if (succeeded)
 		{	
 			PlayerPrefs.SetInt("HasScoreDescInitializedEver", 1);
 			
@@ -320,9 +320,8 @@ public class LeaderboardsAndAchievements : MonoBehaviour
 			Debug.LogError(errorMessage);
 		}
 		
-		// Only on the first sign-in does this open the page; later successful sign-ins through
-		// this path open nothing.
-		if (succeeded && hasScoreDescInitializedEver == 0)
+		// A successful sign-in records the flag and opens the page.
+		if (succeeded)
 		{
 			PlayerPrefs.SetInt("HasScoreDescInitializedEver", 1);
 			Reign.ScoreManager.ShowNativeAchievementsPage(ShowNativePageCallback);

@@ -67,6 +67,33 @@ public class RuleTests : GameTest
 	}
 
 	[Fact]
+	public void Handles_ASecondFingerKeepsItsHandleWhenTheFirstLifts()
+	{
+		Load(0);
+		Play("tap ControlPanelTab", "wait 2");
+		Vector2 front = Commands.ScreenPoint(Find("FrontHipHandle")).Value;
+		Vector2 rear = Commands.ScreenPoint(Find("RearHipHandle")).Value;
+		Host.TouchDown(front);
+		Host.TouchDown(rear, 1);
+		Host.TouchUp();
+		Host.TouchMove(new Vector2(rear.x, rear.y + 20f), 1);
+		Host.TouchUp(1);
+		Assert.Equal("-08", Child("RearHipHandle", 0).GetComponent<TextMesh>().text);
+		Assert.Equal(new Color(1f, 1f, 1f), Find("RearHipHandle").renderer.material.color);
+	}
+
+	[Fact]
+	public void SignIn_ButtonsOpenTheirPagesAfterTheStartupSignInFailed()
+	{
+		PlayerPrefs.SetInt("HasScoreDescInitializedEver", 1);
+		Load(0);
+		ScoreManager.Reset();
+		Assert.Contains("[Leaderboard Best Distance]", Printed(() => Play("tap LeaderboardButton")));
+		ScoreManager.Reset();
+		Assert.Contains("[Achievement] Finish: 0%", Printed(() => Play("tap AchievementsButton")));
+	}
+
+	[Fact]
 	public void PlayBuy_PriceIsTheSumAndTheButtonFlipsOnlyLeavingPlay()
 	{
 		Owned("Spermy", "iTrousers");

@@ -61,6 +61,8 @@ namespace UnityEngine
 	public class ParticleSystem : Component
 	{
 		public bool isPaused { get; private set; }
+		// Systems play from the start, and nothing here stops them.
+		public bool isPlaying { get { return !isPaused; } }
 
 		public void Play() { isPaused = false; }
 		public void Pause() { isPaused = true; }

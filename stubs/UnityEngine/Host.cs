@@ -56,9 +56,10 @@ namespace UnityEngine
 				Frame();
 		}
 
-		public static void TouchDown(Vector2 position) { Touch(position, TouchPhase.Began); }
-		public static void TouchMove(Vector2 position) { Touch(position, TouchPhase.Moved); }
-		public static void TouchUp() { Touch(Input.current[0].position, TouchPhase.Ended); }
+		// finger is the touch's fingerId; the first finger down is 0.
+		public static void TouchDown(Vector2 position, int finger = 0) { Touch(finger, position, TouchPhase.Began); }
+		public static void TouchMove(Vector2 position, int finger = 0) { Touch(finger, position, TouchPhase.Moved); }
+		public static void TouchUp(int finger = 0) { Touch(finger, Array.Find(Input.current, t => t.fingerId == finger).position, TouchPhase.Ended); }
 
 		public static void PressKey(KeyCode key)
 		{
@@ -146,14 +147,23 @@ namespace UnityEngine
 			}
 		}
 
-		private static void Touch(Vector2 position, TouchPhase phase)
+		// A finger keeps its place in Input.touches until it lifts; the fingers after it then move up.
+		private static void Touch(int finger, Vector2 position, TouchPhase phase)
 		{
-			Touch touch = Input.current.Length > 0 ? Input.current[0] : new Touch { position = position };
+			List<Touch> touches = new List<Touch>(Input.current);
+			int index = touches.FindIndex(t => t.fingerId == finger);
+			if (index < 0)
+			{
+				index = touches.Count;
+				touches.Add(new Touch { fingerId = finger, position = position });
+			}
+			Touch touch = touches[index];
 			touch.deltaPosition = position - touch.position;
 			touch.deltaTime = Time.fixedDeltaTime;
 			touch.position = position;
 			touch.phase = phase;
-			Input.current = new Touch[] { touch };
+			touches[index] = touch;
+			Input.current = touches.ToArray();
 			Frame();
 		}
 
